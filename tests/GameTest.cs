@@ -1,0 +1,46 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.Purchasing;
+using Xunit;
+
+// The engine stand-in is static state: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game fresh in the MainMenu scene, as the example does, and drives it with the example's commands.
+/// </summary>
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		PlayerPrefs.DeleteAll();
+		Input.held.Clear();
+		Application.quit = false;
+		Application.openedURLs.Clear();
+		(Advertisement.ready, Advertisement.result, AppLovin.ready, Vungle.available, UnityPurchasing.paid) = (true, ShowResult.Finished, false, false, false);
+		AudioListener.volume = 1;
+		TimerScript.timestop = false;
+		Host.Start();
+	}
+
+	protected static void Do(params string[] commands)
+	{
+		foreach (var command in commands) Host.Run(command);
+	}
+
+	// The object of that name, the active one first.
+	protected static GameObject Obj(string name)
+	{
+		return Engine.Objects.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).First();
+	}
+
+	protected static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+	// From the menu into the level, through the briefing, until the soldier stands at the bomb.
+	protected static void PlayToBomb(int level)
+	{
+		Do("click MainMenu GameLevelSelection " + level, "click MainMenu GamePlayScene", "enter BriefingPoint Soldier",
+			"click GamePlay LevelTaskObjectiveMethod", "wait 2", "enter BombPoint" + level + " Player0");
+	}
+}
