@@ -52,9 +52,9 @@ public static class Scenes
 
 	static GameObject[] Many(int count, System.Func<int, GameObject> make) { return Enumerable.Range(0, count).Select(make).ToArray(); }
 
-	static GameObject At(string name, float x, GameObject parent = null, bool active = true)
+	static GameObject At(string name, float x, bool active = true)
 	{
-		var go = Obj(name, parent, active);
+		var go = Obj(name, null, active);
 		go.transform.position = new Vector3(x, 0, 0);
 		return go;
 	}
@@ -174,7 +174,7 @@ public static class Scenes
 				("Bang", logic.AddComponent<AudioSource>()), ("bombTimer", logic.AddComponent<AudioSource>()), ("bombDifuseSound", logic.AddComponent<AudioSource>()));
 
 			// Standing at the bomb on even levels, sitting on odd ones.
-			var point = h.bombPoint[i] = At("BombPoint" + i, i * 100 + 50, null, false);
+			var point = h.bombPoint[i] = At("BombPoint" + i, i * 100 + 50, false);
 			point.AddComponent<CapsuleCollider>();
 			point.AddComponent<MeshRenderer>();
 			MonoBehaviour position = i % 2 == 0 ? point.AddComponent<BombPosition>() : point.AddComponent<BombPositionSit>();
@@ -216,14 +216,9 @@ public static class Scenes
 			return Set(wires, ("noWires", 3), ("deActiveWire", Many(3, k => Ui("CutWire" + k, panel, false))),
 				("aBtn", Many(3, k => Btn("A" + k, panel))), ("bBtn", Many(3, k => Btn("B" + k, panel))));
 		case 1:
-			var sliders = new[] { typeof(DifuseBombLevelSlid1), typeof(DifuseBombLevelSlid2), typeof(DifuseBombLevelSlid3), typeof(DifuseBombLevelSlid4) };
-			for (int k = 0; k < 4; k++)
-			{
-				var go = Ui("Slider" + (k + 1), panel);
-				var slider = go.AddComponent<Slider>();
-				var bar = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(sliders[k]).Invoke(go, null);
-				Set(bar, ("slider1", slider), ("MultiplyFactor", 0.5f), ("min", 0.4f), ("max", 0.6f));
-			}
+			MonoBehaviour[] bars = { Ui("Slider1", panel).AddComponent<DifuseBombLevelSlid1>(), Ui("Slider2", panel).AddComponent<DifuseBombLevelSlid2>(),
+				Ui("Slider3", panel).AddComponent<DifuseBombLevelSlid3>(), Ui("Slider4", panel).AddComponent<DifuseBombLevelSlid4>() };
+			foreach (var bar in bars) Set(bar, ("slider1", bar.gameObject.AddComponent<Slider>()), ("MultiplyFactor", 0.5f), ("min", 0.4f), ("max", 0.6f));
 			var level2 = logic.AddComponent<DifuseBombLevel2>();
 			level2.noSlider = 4;
 			return level2;

@@ -6,20 +6,6 @@ using Xunit;
 
 public class GamePlayTests : GameTest
 {
-	static int Saved(string key) { return PlayerPrefs.GetInt(key); }
-
-	static void PlayLevel(int level)
-	{
-		Do("click MainMenu GameLevelSelection " + level, "click MainMenu GamePlayScene");
-	}
-
-	// Past the briefing, with the timer running.
-	static void PastBriefing(int level = 0)
-	{
-		PlayLevel(level);
-		Do("enter BriefingPoint Soldier", "click GamePlay LevelTaskObjectiveMethod", "wait 2");
-	}
-
 	[Fact]
 	public void G1_LevelStart()
 	{

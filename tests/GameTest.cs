@@ -37,10 +37,24 @@ public abstract class GameTest
 
 	protected static bool Shown(string name) { return GameObject.Find(name) != null; }
 
-	// From the menu into the level, through the briefing, until the soldier stands at the bomb.
+	protected static int Saved(string key) { return PlayerPrefs.GetInt(key); }
+
+	protected static void PlayLevel(int level)
+	{
+		Do("click MainMenu GameLevelSelection " + level, "click MainMenu GamePlayScene");
+	}
+
+	// Past the briefing, with the timer running.
+	protected static void PastBriefing(int level = 0)
+	{
+		PlayLevel(level);
+		Do("enter BriefingPoint Soldier", "click GamePlay LevelTaskObjectiveMethod", "wait 2");
+	}
+
+	// On to the bomb, with its puzzle shown.
 	protected static void PlayToBomb(int level)
 	{
-		Do("click MainMenu GameLevelSelection " + level, "click MainMenu GamePlayScene", "enter BriefingPoint Soldier",
-			"click GamePlay LevelTaskObjectiveMethod", "wait 2", "enter BombPoint" + level + " Player0");
+		PastBriefing(level);
+		Do("enter BombPoint" + level + " Player0");
 	}
 }

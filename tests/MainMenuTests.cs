@@ -6,8 +6,6 @@ using Xunit;
 
 public class MainMenuTests : GameTest
 {
-	static int Saved(string key) { return PlayerPrefs.GetInt(key); }
-
 	[Fact]
 	public void M1_Panels()
 	{
