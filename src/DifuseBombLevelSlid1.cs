@@ -50,6 +50,8 @@ public class DifuseBombLevelSlid1 : MonoBehaviour {
     
     public void SliderBarMethod()
     {
+        // A stopped bar counts once; a second press changes nothing.
+        if (IsStoped) return;
         IsStoped = true;
         // Both bounds are exclusive: with min 0.4 and max 0.6, a stop at exactly 0.6 counts as a
         // blast.

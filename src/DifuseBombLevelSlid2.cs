@@ -50,6 +50,8 @@ public class DifuseBombLevelSlid2 : MonoBehaviour {
     
     public void SliderBarMethod()
     {
+        // A stopped bar counts once; a second press changes nothing.
+        if (IsStoped) return;
         IsStoped = true;
         // Exclusive window: a stop exactly on min or max lands in the blast branch.
         if (slidvalue > min && slidvalue < max)

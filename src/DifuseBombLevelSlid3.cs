@@ -61,6 +61,8 @@ public class DifuseBombLevelSlid3 : MonoBehaviour
 
     public void SliderBarMethod()
     {
+        // A stopped bar counts once; a second press changes nothing.
+        if (IsStoped) return;
         IsStoped = true;
 
         // Both bounds are exclusive, so stopping exactly on min or max sets off the bomb.

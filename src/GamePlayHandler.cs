@@ -111,7 +111,7 @@ public class GamePlayHandler : MonoBehaviour
     public void GameCompleteMethod()
     {
         // From the third level on, the rate prompt replaces the complete panel until "RateUs" is
-        // set; RateUsNow then calls this method again to show it.
+        // set; RateUsNow and RateUsLater then show the complete panel.
         if (PlayerPrefs.GetInt("LevelNO") >= 2 && PlayerPrefs.GetInt("RateUs") == 0)
         {
             RateUsPanel.SetActive(true);
@@ -128,9 +128,8 @@ public class GamePlayHandler : MonoBehaviour
         {
             PlayerPrefs.SetInt("UnLockLevelNO", PlayerPrefs.GetInt("LevelNO") + 1);
         }
-        // Cash is added on every call, so each call pays again; RateUsNow calling this a second
-        // time pays the level reward twice. Example: 500 total with EarnCash 200 becomes 700, then
-        // 900.
+        // Cash is added on every call, so each call pays again. Example: 500 total with EarnCash
+        // 200 becomes 700.
         int ucash = PlayerPrefs.GetInt("TotalCash");
         int ncash = ucash + EarnCash[PlayerPrefs.GetInt("LevelNO")];
         int value = ncash;
@@ -199,7 +198,7 @@ public class GamePlayHandler : MonoBehaviour
         PlayerPrefs.SetInt("RateUs",1);
         Application.OpenURL(AdsIds.reviewUrl);
         RateUsPanel.SetActive(false);
-        GameCompleteMethod();
+        GameCompletePanel.SetActive(true);
         GameAudio.PlayOneShot(buttonClick);
     }
 

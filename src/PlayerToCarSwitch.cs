@@ -40,10 +40,11 @@ public class PlayerToCarSwitch : MonoBehaviour
 		{
 			carInBtn.SetActive (true);
 		}
-		// Once the heli has been left, any later contact brings the out button back.
+		// After the heli has lost contact, the next contact brings the out button back once.
 		if (outbtnActive) 
 		{
 			carOutBtn.SetActive (true);
+			outbtnActive = false;
 		}
 	}
 

@@ -113,7 +113,11 @@ public class GamePlayTests : GameTest
 	{
 		PlayToBomb(1);
 		Assert.Contains("SitDifuse", Obj("Player0").GetComponent<Animator>().triggers);
-		Do("wait 1", "click Slider1 SliderBarMethod", "click Slider2 SliderBarMethod", "click Slider3 SliderBarMethod", "click Slider4 SliderBarMethod", "wait 3");
+		// A second press on a stopped bar counts nothing.
+		Do("wait 1", "click Slider1 SliderBarMethod", "click Slider1 SliderBarMethod", "click Slider2 SliderBarMethod", "click Slider2 SliderBarMethod",
+			"click Slider3 SliderBarMethod", "click Slider3 SliderBarMethod", "wait 3");
+		Assert.False(Shown("CompletePanel"));
+		Do("wait 1", "click Slider4 SliderBarMethod", "wait 3");
 		Assert.True(Shown("CompletePanel"));
 		Assert.Equal(2, Saved("UnLockLevelNO"));
 	}
@@ -154,6 +158,7 @@ public class GamePlayTests : GameTest
 		Assert.True(Shown("CompletePanel") && !Shown("RateUsPanel"));
 		Do("click GamePlay Restart", "click GamePlay GameCompleteMethod", "click GamePlay RateUsNow");
 		Assert.Equal(1, Saved("RateUs"));
+		Assert.Equal(1000, Saved("TotalCash"));
 		Assert.Contains(AdsIds.reviewUrl, Application.openedURLs);
 		Assert.True(Shown("CompletePanel") && !Shown("RateUsPanel"));
 		Do("click GamePlay NextLevel", "click GamePlay GameCompleteMethod");
@@ -244,9 +249,16 @@ public class GamePlayTests : GameTest
 		Assert.Equal(30f, Obj("Player0").transform.position.x);
 		Assert.True(Obj("Car").GetComponent<MapMarker>().isActive);
 
-		Do("click Heli CarInButtonClick", "wait 2", "click HeliPad CarOutButtonClick", "wait 2");
+		// Lifting off hides the out button and landing brings it back, but not once the soldier is out.
+		Do("click Heli CarInButtonClick", "click Heli HeliInMethod", "wait 2", "leave Heli HeliPad");
+		Assert.False(Shown("HeliOutButton"));
+		Do("touch Heli HeliPad");
+		Assert.True(Shown("HeliOutButton"));
+		Do("click HeliPad CarOutButtonClick", "wait 2");
 		Assert.True(Shown("Player0") && !Shown("HeliCam") && !Shown("HeliUI"));
 		Assert.False(PlayerToCarSwitch.HeliIsOn);
+		Do("touch Heli HeliPad");
+		Assert.False(Shown("HeliOutButton"));
 	}
 
 	[Fact]
