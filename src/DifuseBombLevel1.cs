@@ -33,7 +33,6 @@ public class DifuseBombLevel1 : MonoBehaviour
     static int a_btnNo;
     static int b_btnNo;
     public static bool playerActiveBool;
-    bool flagCheck;
     bool Amethod, Bmethod;
     // Start is called before the first frame update
     void Start()
@@ -41,7 +40,6 @@ public class DifuseBombLevel1 : MonoBehaviour
         a_btnNo = 0;
         b_btnNo = 0;
         countWires = 0;
-        flagCheck = false;
 
         playerActiveBool = true;
         
@@ -53,17 +51,12 @@ public class DifuseBombLevel1 : MonoBehaviour
         // Counts are reset right after so completion is scheduled only once.
         if (countWires == noWires)
         {
-            flagCheck = true;
-            if (flagCheck)
-            {
-                GetComponent<Image>().enabled = true;
-                // A 3 second delay lets the defuse sound play before the complete panel appears.
-                Invoke("GameComplt", 3);
-                difuePanel.SetActive(false);
-                bombDifuseSound.Play();
-                countWires = 0;
-                flagCheck = false;
-            }
+            GetComponent<Image>().enabled = true;
+            // A 3 second delay lets the defuse sound play before the complete panel appears.
+            Invoke("GameComplt", 3);
+            difuePanel.SetActive(false);
+            bombDifuseSound.Play();
+            countWires = 0;
         }
        
     }

@@ -19,14 +19,12 @@ public class DifuseBombLevel2 : MonoBehaviour
     public GameObject[] blastFire;
     public GameObject difuePanel;
     public AudioSource Bang, bombTimer, bombDifuseSound;
-    bool flagCheck;
     // Start is called before the first frame update
     void Start()
     {
         // The shared death flag lives on DifuseBombLevel1, so each puzzle resets it on start.
         DifuseBombLevel1.playerActiveBool = true;
         over = false;
-        flagCheck = false;
         value = 0;
     }
 
@@ -39,26 +37,16 @@ public class DifuseBombLevel2 : MonoBehaviour
         if (value==noSlider)
         {
             Debug.Log("value Return" + value);
-            flagCheck = true;
-            if (flagCheck)
-            {
-                Invoke("GameComplt", 3);
-                bombDifuseSound.Play();
-                value = 0;
-                flagCheck = false;
-            }
+            Invoke("GameComplt", 3);
+            bombDifuseSound.Play();
+            value = 0;
         }
         // Clearing over right away keeps the blast coroutine from starting every frame.
         if (over)
         {
-            flagCheck = true;
-            if (flagCheck)
-            {
-                StartCoroutine("GameOver");
-                over = false;
-                value = 0;
-                flagCheck = false;
-            }
+            StartCoroutine("GameOver");
+            over = false;
+            value = 0;
         }
         Debug.Log("Over Return" + over);
     }

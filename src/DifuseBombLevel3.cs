@@ -15,14 +15,11 @@ public class DifuseBombLevel3 : MonoBehaviour
     public GameObject[] blastFire;
     public GameObject difuePanel;
     public AudioSource Bang, bombTimer, bombDifuseSound;
-    bool flagCheck;
     // Start is called before the first frame update
     void Start()
     {
         // The shared death flag lives on DifuseBombLevel1, so each puzzle resets it on start.
         DifuseBombLevel1.playerActiveBool = true;
-
-        flagCheck = false;
     }
 
     // Update is called once per frame
@@ -31,25 +28,15 @@ public class DifuseBombLevel3 : MonoBehaviour
         // The flag is cleared right after use so completion is scheduled only once.
         if (DifuseBombCode.compltgame)
         {
-            flagCheck = true;
-            if (flagCheck)
-            {
-                Invoke("GameComplt", 3);
-                bombDifuseSound.Play();
-                DifuseBombCode.compltgame = false;
-                flagCheck = false;
-            }
+            Invoke("GameComplt", 3);
+            bombDifuseSound.Play();
+            DifuseBombCode.compltgame = false;
         }
         // The flag is cleared right after use so the blast starts only once.
         if (DifuseBombCode.overgame)
         {
-            flagCheck = true;
-            if (flagCheck)
-            {
-                StartCoroutine("GameOver");
-                DifuseBombCode.overgame = false;
-                flagCheck = false;
-            }
+            StartCoroutine("GameOver");
+            DifuseBombCode.overgame = false;
         }
     }
     public void GameComplt()

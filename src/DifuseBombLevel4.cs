@@ -16,13 +16,11 @@ public class DifuseBombLevel4 : MonoBehaviour
     public GameObject[] blastFire;
     public GameObject difuePanel;
     public AudioSource Bang, bombTimer,bombDifuseSound;
-    bool flagCheck;
     // Start is called before the first frame update
     void Start()
     {
         // The shared death flag lives on DifuseBombLevel1, so each puzzle resets it on start.
         DifuseBombLevel1.playerActiveBool = true;
-        flagCheck = false;
     }
 
     // Update is called once per frame
@@ -31,25 +29,15 @@ public class DifuseBombLevel4 : MonoBehaviour
         // The flag is cleared right after use so completion is scheduled only once.
         if (DifuseBombColorCode.compltgame)
         {
-            flagCheck = true;
-            if (flagCheck)
-            {
-                Invoke("GameComplt", 3);
-                bombDifuseSound.Play();
-                DifuseBombColorCode.compltgame = false;
-                flagCheck = false;
-            }
+            Invoke("GameComplt", 3);
+            bombDifuseSound.Play();
+            DifuseBombColorCode.compltgame = false;
         }
         // The flag is cleared right after use so the blast starts only once.
         if (DifuseBombColorCode.overgame)
         {
-            flagCheck = true;
-            if (flagCheck)
-            {
-                StartCoroutine("GameOver");
-                DifuseBombColorCode.overgame = false;
-                flagCheck = false;
-            }
+            StartCoroutine("GameOver");
+            DifuseBombColorCode.overgame = false;
         }
     }
     public void GameComplt()

@@ -37,7 +37,6 @@ public class DifuseBombLevel5 : MonoBehaviour
     /// Own death flag, unlike Levels 2 to 4, which read DifuseBombLevel1.playerActiveBool.
     /// </summary>
     public static bool playerActiveBool;
-    bool flagCheck;
     bool Amethod, Bmethod;
     // Start is called before the first frame update
     void Start()
@@ -45,7 +44,6 @@ public class DifuseBombLevel5 : MonoBehaviour
         a_btnNo = 0;
         b_btnNo = 0;
         countWires = 0;
-        flagCheck = false;
 
         playerActiveBool = true;
 
@@ -57,16 +55,11 @@ public class DifuseBombLevel5 : MonoBehaviour
         // If noWires is 0 this matches on the first frame and the level completes at once.
         if (countWires == noWires)
         {
-            flagCheck = true;
-            if (flagCheck)
-            {
-                GetComponent<Image>().enabled = true;
-                Invoke("GameComplt", 3);
-                difuePanel.SetActive(false);
-                bombDifuseSound.Play();
-                countWires = 0;
-                flagCheck = false;
-            }
+            GetComponent<Image>().enabled = true;
+            Invoke("GameComplt", 3);
+            difuePanel.SetActive(false);
+            bombDifuseSound.Play();
+            countWires = 0;
         }
 
     }
