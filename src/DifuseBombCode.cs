@@ -21,7 +21,7 @@ public class DifuseBombCode : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        readOnlyTxt.text = readOnlyCode.ToString();
+        readOnlyTxt.text = readOnlyCode;
         // One entry per character, so a code of "4071" expects presses 4, 0, 7, 1.
         Array = new string[readOnlyCode.Length];
         foreach (char a in readOnlyCode)
@@ -44,7 +44,7 @@ public class DifuseBombCode : MonoBehaviour
         string word = no.ToString();
         Eliminate(word);
         writeCode += no.ToString();
-        codetxt.text = writeCode.ToString();
+        codetxt.text = writeCode;
     }
     void Eliminate(string word)
     {
@@ -52,7 +52,7 @@ public class DifuseBombCode : MonoBehaviour
         // past Array and throw, unless buttons are disabled first.
         if (Array[btncounter] == word)
         {
-            codetxt.text = writeCode.ToString();
+            codetxt.text = writeCode;
             // Only the last correct digit disables the keypad and raises compltgame.
             if (Array.Length - 1 == btncounter)
             {

@@ -210,7 +210,7 @@ public class GamePlayHandler : MonoBehaviour
     }
     public void LevelObjectiveMethod()
     {
-        objectiveTxt.text = levelObjective[PlayerPrefs.GetInt("LevelNO")].ToString();
+        objectiveTxt.text = levelObjective[PlayerPrefs.GetInt("LevelNO")];
         ObjectivePanel.SetActive(true);
     }
     public void ObjectivePanelClose()

@@ -92,7 +92,7 @@ public class MainMenuHandler : MonoBehaviour {
 		}
 		// The IAP manager is optional here; without it inAppScript stays null and store cases 6 to
 		// 10 would throw.
-		if ((bool)GameObject.Find("MyIAPManager"))
+		if (GameObject.Find("MyIAPManager"))
 		{
 			inAppScript = GameObject.Find("MyIAPManager").GetComponent<MyIAPManager>();
 		}
