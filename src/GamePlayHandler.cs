@@ -130,10 +130,7 @@ public class GamePlayHandler : MonoBehaviour
         }
         // Cash is added on every call, so each call pays again. Example: 500 total with EarnCash
         // 200 becomes 700.
-        int ucash = PlayerPrefs.GetInt("TotalCash");
-        int ncash = ucash + EarnCash[PlayerPrefs.GetInt("LevelNO")];
-        int value = ncash;
-        PlayerPrefs.SetInt("TotalCash",value);
+        PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + EarnCash[PlayerPrefs.GetInt("LevelNO")]);
 
     }
 

@@ -280,12 +280,7 @@ public class MainMenuHandler : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("TotalCash") >= playersPrice [playerIndex]) 
 		{
 			PlayerPrefs.SetInt ("PurchasedPlayer" + playerIndex.ToString(), 1);
-			int currentBalence;
-			int PlayerCurrentScore = PlayerPrefs.GetInt ("TotalCash");
-
-			currentBalence = playersPrice [PlayerPrefs.GetInt ("PlayerNo")];
-			PlayerCurrentScore -= currentBalence;
-			PlayerPrefs.SetInt ("TotalCash", PlayerCurrentScore);
+			PlayerPrefs.SetInt ("TotalCash", PlayerPrefs.GetInt ("TotalCash") - playersPrice [PlayerPrefs.GetInt ("PlayerNo")]);
 		}
 		else
 		{
