@@ -12,7 +12,7 @@ public class DifuseBombCode : MonoBehaviour
     public string writeCode;
     public string readOnlyCode;
     public GameObject[] countingBtn;
-    string[] Array;
+    string[] codeDigits;
     int counter;
     public static bool overgame;
     public static bool compltgame;
@@ -23,10 +23,10 @@ public class DifuseBombCode : MonoBehaviour
     {
         readOnlyTxt.text = readOnlyCode;
         // One entry per character, so a code of "4071" expects presses 4, 0, 7, 1.
-        Array = new string[readOnlyCode.Length];
+        codeDigits = new string[readOnlyCode.Length];
         foreach (char a in readOnlyCode)
         {
-            Array[counter]=a.ToString();
+            codeDigits[counter]=a.ToString();
             counter++;
         }
         overgame = false;
@@ -49,12 +49,12 @@ public class DifuseBombCode : MonoBehaviour
     void Eliminate(string word)
     {
         // A wrong digit ends the game at once; there is no retry. Presses after the last digit run
-        // past Array and throw, unless buttons are disabled first.
-        if (Array[btncounter] == word)
+        // past codeDigits and throw, unless buttons are disabled first.
+        if (codeDigits[btncounter] == word)
         {
             codetxt.text = writeCode;
             // Only the last correct digit disables the keypad and raises compltgame.
-            if (Array.Length - 1 == btncounter)
+            if (codeDigits.Length - 1 == btncounter)
             {
                 for (int i = 0; i < countingBtn.Length; i++)
                 {

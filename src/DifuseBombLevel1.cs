@@ -33,7 +33,7 @@ public class DifuseBombLevel1 : MonoBehaviour
     static int a_btnNo;
     static int b_btnNo;
     public static bool playerActiveBool;
-    bool Amethod, Bmethod;
+    bool aPicked, bPicked;
     // Start is called before the first frame update
     void Start()
     {
@@ -64,7 +64,7 @@ public class DifuseBombLevel1 : MonoBehaviour
     public void A_ButtonMethod(int indexA)
     {
         a_btnNo = indexA;
-        Amethod = true;
+        aPicked = true;
         // With <= the loop also reaches aBtn.Length, but the break condition only matches a valid
         // indexA, so the extra pass does nothing.
         for (int i = 0; i <= aBtn.Length; i++)//btn loop
@@ -76,7 +76,7 @@ public class DifuseBombLevel1 : MonoBehaviour
         }
         // A pair is judged only once both sides are picked; the flags are then cleared for the
         // next pair.
-        if (Bmethod)//check b btn true?
+        if (bPicked)//check b btn true?
         {
             if (a_btnNo == b_btnNo)//check the a btn equaal to b btn
             {
@@ -88,14 +88,14 @@ public class DifuseBombLevel1 : MonoBehaviour
             {
                 StartCoroutine("GameOver");//game over
             }
-            Amethod = false;
-            Bmethod = false;
+            aPicked = false;
+            bPicked = false;
         }
     }
     public void B_ButtonMethod(int indexB)
     {
         b_btnNo = indexB;
-        Bmethod = true;
+        bPicked = true;
         for (int i = 0; i <= bBtn.Length; i++)
         {
             if (i == indexB)
@@ -103,7 +103,7 @@ public class DifuseBombLevel1 : MonoBehaviour
                 bBtn[i].GetComponent<Button>().interactable = false;
             }
         }
-        if (Amethod)
+        if (aPicked)
         {
             if (a_btnNo == b_btnNo)
             {
@@ -115,8 +115,8 @@ public class DifuseBombLevel1 : MonoBehaviour
             {
                 StartCoroutine("GameOver");
             }
-            Amethod = false;
-            Bmethod = false;
+            aPicked = false;
+            bPicked = false;
         }
     }
 

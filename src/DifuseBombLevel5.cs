@@ -37,7 +37,7 @@ public class DifuseBombLevel5 : MonoBehaviour
     /// Own death flag, unlike Levels 2 to 4, which read DifuseBombLevel1.playerActiveBool.
     /// </summary>
     public static bool playerActiveBool;
-    bool Amethod, Bmethod;
+    bool aPicked, bPicked;
     // Start is called before the first frame update
     void Start()
     {
@@ -67,7 +67,7 @@ public class DifuseBombLevel5 : MonoBehaviour
     public void A_ButtonMethod(int indexA)
     {
         a_btnNo = indexA;
-        Amethod = true;
+        aPicked = true;
         // With <= the loop also reaches aBtn.Length, but only a valid indexA disables a button, so
         // the extra pass does nothing.
         for (int i = 0; i <= aBtn.Length; i++)//btn loop
@@ -79,7 +79,7 @@ public class DifuseBombLevel5 : MonoBehaviour
         }
         // A pair is judged only once both sides are picked; the flags are then cleared for the
         // next pair.
-        if (Bmethod)//check b btn true?
+        if (bPicked)//check b btn true?
         {
             if (a_btnNo == b_btnNo)//check the a btn equaal to b btn
             {
@@ -90,14 +90,14 @@ public class DifuseBombLevel5 : MonoBehaviour
             {
                 StartCoroutine("GameOver");//game over
             }
-            Amethod = false;
-            Bmethod = false;
+            aPicked = false;
+            bPicked = false;
         }
     }
     public void B_ButtonMethod(int indexB)
     {
         b_btnNo = indexB;
-        Bmethod = true;
+        bPicked = true;
         for (int i = 0; i <= bBtn.Length; i++)
         {
             if (i == indexB)
@@ -105,7 +105,7 @@ public class DifuseBombLevel5 : MonoBehaviour
                 bBtn[i].GetComponent<Button>().interactable = false;
             }
         }
-        if (Amethod)
+        if (aPicked)
         {
             if (a_btnNo == b_btnNo)
             {
@@ -116,8 +116,8 @@ public class DifuseBombLevel5 : MonoBehaviour
             {
                 StartCoroutine("GameOver");
             }
-            Amethod = false;
-            Bmethod = false;
+            aPicked = false;
+            bPicked = false;
         }
     }
 
