@@ -99,9 +99,8 @@ public class GamePlayHandler : MonoBehaviour
     public void GamePauseMethod()
     {
         GamePausePanel.SetActive(true);
-        // timestop false means the timer is halted; Resume and ObjectiveClose set it true to run
-        // it again.
-        TimerScript.timestop = false;
+        // Halts the timer; Resume and ObjectiveClose run it again.
+        TimerScript.isRunning = false;
         // Freezes the player body while paused; Resume must undo this, so the two finds must hit
         // the same tagged object.
         GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().isKinematic = true;
@@ -122,7 +121,7 @@ public class GamePlayHandler : MonoBehaviour
             GameCompletePanel.SetActive(true);
             RateUsPanel.SetActive(false);
         }
-        TimerScript.timestop = false;
+        TimerScript.isRunning = false;
         // Unlocks only forward, so replaying an earlier level never lowers "UnLockLevelNO".
         if (PlayerPrefs.GetInt("LevelNO") >= PlayerPrefs.GetInt("UnLockLevelNO"))
         {
@@ -137,13 +136,13 @@ public class GamePlayHandler : MonoBehaviour
     public void GameOverMethod()
     {
         GameOverPanel.SetActive(true);
-        TimerScript.timestop = false;
+        TimerScript.isRunning = false;
     }
 
     public void Resume()
     {
         GamePausePanel.SetActive(false);
-        TimerScript.timestop = true;
+        TimerScript.isRunning = true;
         GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().isKinematic = false;
         GameAudio.PlayOneShot(buttonClick);
     }
@@ -213,7 +212,7 @@ public class GamePlayHandler : MonoBehaviour
     public void ObjectivePanelClose()
     {
         ObjectivePanel.SetActive(false);
-        TimerScript.timestop = true;
+        TimerScript.isRunning = true;
         GameAudio.PlayOneShot(buttonClick);
     }
      public void ReSpawn()
@@ -259,7 +258,7 @@ public class GamePlayHandler : MonoBehaviour
         car.GetComponent<MapMarker>().enabled = true;
         heli.GetComponent<MapMarker>().enabled = true;
         // The level timer only starts after the intro; until then it stays halted.
-        TimerScript.timestop = true;
+        TimerScript.isRunning = true;
     }
 
     /// <summary>

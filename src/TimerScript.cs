@@ -2,26 +2,25 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Level timer: while timestop is true, counts totalTime (seconds) down and shows it as minutes:seconds;
+/// Level timer: while isRunning, counts totalTime (seconds) down and shows it as minutes:seconds;
 /// at zero the bomb logic of level "LevelNO" blasts through its TimeOver().
 /// </summary>
 public class TimerScript : MonoBehaviour
 {
     public static float totalTime;
-    // true means the timer runs.
-    public static bool timestop;
+    public static bool isRunning;
     public Text timerTxt;
     public GameObject[] bombLogic;
 
     void Update()
     {
-        if (timestop)
+        if (isRunning)
         {
             totalTime -= Time.deltaTime;
             if (totalTime <= 0)
             {
                 totalTime = 0;
-                timestop = false;
+                isRunning = false;
                 // The bomb logic may still be hidden if the player never reached the bomb.
                 GameObject bomb = bombLogic[PlayerPrefs.GetInt("LevelNO")];
                 bomb.SetActive(true);

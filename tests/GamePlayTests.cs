@@ -39,7 +39,7 @@ public class GamePlayTests : GameTest
 		Assert.True(Shown("GameUI") && Shown("PlayerUI") && Shown("PlayerCam") && Shown("Player0") && Shown("BombPoint0"));
 		Assert.False(Shown("LevelCam") || Shown("Soldier") || Shown("Player1"));
 		Assert.True(Obj("Car").GetComponent<MapMarker>().enabled && Obj("Heli").GetComponent<MapMarker>().enabled);
-		Assert.True(TimerScript.timestop);
+		Assert.True(TimerScript.isRunning);
 	}
 
 	[Fact]
@@ -76,7 +76,7 @@ public class GamePlayTests : GameTest
 		Assert.Equal("Stop the four sliders in their marks.", Obj("ObjectiveText").GetComponent<Text>().text);
 		Do("click GamePlay ObjectivePanelClose");
 		Assert.False(Shown("ObjectivePanel"));
-		Assert.True(TimerScript.timestop);
+		Assert.True(TimerScript.isRunning);
 
 		Obj("Player0").transform.position = new Vector3(5, 5, 5);
 		Do("click GamePlay ReSpawn");

@@ -20,7 +20,7 @@ public abstract class GameTest
 		Application.openedURLs.Clear();
 		(Advertisement.ready, Advertisement.result, AppLovin.ready, Vungle.available, UnityPurchasing.paid) = (true, ShowResult.Finished, false, false, false);
 		AudioListener.volume = 1;
-		TimerScript.timestop = false;
+		TimerScript.isRunning = false;
 		Host.Start();
 	}
 
