@@ -28,7 +28,7 @@ public class GamePlayHandler : MonoBehaviour
     public GameObject[] bombPoint;
     public GameObject fade;
 
-    [Header("Game Pause")]
+    [Header("Rate Us")]
     public GameObject RateUsPanel;
 
     [Header("Game Pause")]
@@ -182,8 +182,7 @@ public class GamePlayHandler : MonoBehaviour
     public void SkipLevel()
     {
         ShowRewardedAd();
-        // The value 7 is read elsewhere, likely by Data.RewardedAdWatched, to decide what the
-        // reward grants.
+        // Data.RewardedAdWatched reads 7 as: a finished ad moves on to the next level.
         Data.watchVideoAds = 7;
         GameAudio.PlayOneShot(buttonClick);
        
