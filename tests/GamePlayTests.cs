@@ -7,7 +7,7 @@ using Xunit;
 public class GamePlayTests : GameTest
 {
 	[Fact]
-	public void G1_LevelStart()
+	public void LevelStart()
 	{
 		PlayerPrefs.SetInt("PlayerNo", 1);
 		PlayerPrefs.SetInt("Music", 0);
@@ -21,7 +21,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G2_Briefing()
+	public void Briefing()
 	{
 		PlayLevel(0);
 		Do("enter BriefingPoint Soldier", "wait 0.5");
@@ -43,7 +43,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G3_LevelTimer()
+	public void LevelTimer()
 	{
 		PastBriefing();
 		Do("wait 1");
@@ -56,7 +56,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G4_Pause()
+	public void Pause()
 	{
 		PastBriefing();
 		Do("click GamePlay GamePauseMethod", "wait 2");
@@ -69,7 +69,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G5_ObjectiveAndRespawn()
+	public void ObjectiveAndRespawn()
 	{
 		PastBriefing(1);
 		Do("click GamePlay GamePauseMethod", "click GamePlay LevelObjectiveMethod");
@@ -84,7 +84,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G6_AtTheBomb()
+	public void AtTheBomb()
 	{
 		PastBriefing();
 		Do("enter BombPoint0 Player0");
@@ -96,7 +96,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G7_WirePuzzle()
+	public void WirePuzzle()
 	{
 		PlayToBomb(0);
 		Do("click BombLogic0 A_ButtonMethod 1", "click BombLogic0 B_ButtonMethod 1");
@@ -109,7 +109,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G8_SliderPuzzle()
+	public void SliderPuzzle()
 	{
 		PlayToBomb(1);
 		Assert.Contains("SitDifuse", Obj("Player0").GetComponent<Animator>().triggers);
@@ -123,7 +123,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G9_KeypadPuzzle()
+	public void KeypadPuzzle()
 	{
 		PlayToBomb(2);
 		Do("click Keypad CountingMethod 4", "click Keypad CountingMethod 0", "click Keypad CountingMethod 7", "click Keypad CountingMethod 1");
@@ -134,7 +134,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G10_ColourPuzzle()
+	public void ColourPuzzle()
 	{
 		PlayToBomb(3);
 		Do("click ColorPad ColorCodeMethod 2", "click ColorPad ColorCodeMethod 0", "click ColorPad ColorCodeMethod 3", "click ColorPad ColorCodeMethod 1", "wait 3");
@@ -143,7 +143,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G11_Complete()
+	public void Complete()
 	{
 		PlayLevel(0);
 		Do("click GamePlay GameCompleteMethod");
@@ -167,7 +167,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G12_FailureAndNavigation()
+	public void FailureAndNavigation()
 	{
 		PlayLevel(3);
 		Do("click GamePlay GameOverMethod");
@@ -186,7 +186,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G13_SkipLevel()
+	public void SkipLevel()
 	{
 		PlayLevel(1);
 		Do("click GamePlay SkipLevel", "wait 0.1");
@@ -195,7 +195,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G14_AdFallback()
+	public void AdFallback()
 	{
 		PlayLevel(0);
 		// A skipped ad, or none ready, grants nothing.
@@ -218,7 +218,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G15_IntoAVehicle()
+	public void IntoAVehicle()
 	{
 		PastBriefing();
 		Do("touch Car Player0");
@@ -238,7 +238,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G16_OutOfAVehicle()
+	public void OutOfAVehicle()
 	{
 		PastBriefing();
 		Do("click Car CarInButtonClick", "wait 2", "click CarPark CarOutButtonClick");
@@ -262,7 +262,7 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void G17_WayMarks()
+	public void WayMarks()
 	{
 		PastBriefing();
 		Do("enter ArrowTrigger Player0", "enter CamStop Player0");

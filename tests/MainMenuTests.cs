@@ -7,7 +7,7 @@ using Xunit;
 public class MainMenuTests : GameTest
 {
 	[Fact]
-	public void M1_Panels()
+	public void Panels()
 	{
 		Do("click MainMenu UIPanelMethod 3", "click MainMenu StorePanelMethod 1");
 		Assert.Equal(new[] { false, false, false, true, false }, new[] { "MenuPanel", "SoldierPanel", "LevelPanel", "StorePanel", "SettingsPanel" }.Select(Shown));
@@ -16,7 +16,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M2_SoldierChoice()
+	public void SoldierChoice()
 	{
 		Do("click MainMenu UIPanelMethod 1", "click MainMenu PlayerSelectionMethod 0", "click MainMenu PlayerSelectionMethod 0");
 		Assert.True(Shown("Soldier2") && Shown("SoldierDetail2") && !Shown("Soldier1") && !Shown("Soldier0"));
@@ -33,7 +33,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M3_BuyASoldier()
+	public void BuyASoldier()
 	{
 		PlayerPrefs.SetInt("TotalCash", 1500);
 		Do("click MainMenu UIPanelMethod 1", "click MainMenu PlayerSelectionMethod 0", "click MainMenu BuyMethod");
@@ -51,7 +51,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M4_Levels()
+	public void Levels()
 	{
 		PlayerPrefs.SetInt("UnLockLevelNO", 2);
 		Host.Start();
@@ -68,7 +68,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M5_MusicAndVolume()
+	public void MusicAndVolume()
 	{
 		var audio = Obj("MainMenu").GetComponent<AudioSource>();
 		Do("click MainMenu UIPanelMethod 4", "click MainMenu MusicOff");
@@ -86,7 +86,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M6_Leaving()
+	public void Leaving()
 	{
 		Do("key Escape");
 		Assert.True(Shown("RateUsPanel"));
@@ -105,7 +105,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M7_StoreAds()
+	public void StoreAds()
 	{
 		Do("click MainMenu UIPanelMethod 3", "click MainMenu StoreMethod 1", "wait 0.02");
 		Assert.Equal(1, Saved("Pack2"));
@@ -133,7 +133,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M8_InAppPurchases()
+	public void InAppPurchases()
 	{
 		Do("click MainMenu StoreMethod 6", "click MainMenu StoreMethod 9");
 		Assert.Equal(0, Saved("TotalCash") + Saved("UnLockLevelNO") + Saved("PurchasedPlayer1"));
@@ -147,7 +147,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M9_UnlockAll()
+	public void UnlockAll()
 	{
 		Do("click MainMenu UnLockAllGame");
 		Assert.Equal(5, Saved("UnLockLevelNO"));
@@ -155,7 +155,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M10_ResetAndFill()
+	public void ResetAndFill()
 	{
 		Do("click MainMenu SetAllPlayerPrefs", "click MainMenu UIPanelMethod 2");
 		Assert.Equal(100000, Saved("TotalCash"));
