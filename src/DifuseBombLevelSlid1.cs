@@ -9,7 +9,6 @@ public class DifuseBombLevelSlid1 : MonoBehaviour {
 	public Slider slider1;
 	public float slidvalue;
 	public float MultiplyFactor;
-	private bool flag;
 	private bool IsIncrement = true;
 	public float max;
 	public float min;
@@ -18,7 +17,6 @@ public class DifuseBombLevelSlid1 : MonoBehaviour {
 	private bool IsStoped;
 
 	void  Start (){
-		flag=false;
 		// Cached once, so changing slider1.maxValue after Start does not move the turning point.
 		MaxValue=slider1.maxValue;
 	}

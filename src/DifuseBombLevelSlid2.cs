@@ -9,7 +9,6 @@ public class DifuseBombLevelSlid2 : MonoBehaviour {
 	public Slider slider1;
 	public float slidvalue;
 	public float MultiplyFactor;
-	private bool flag;
 	private bool IsIncrement = true;
 	private float MaxValue;
 	public float max;
@@ -18,7 +17,6 @@ public class DifuseBombLevelSlid2 : MonoBehaviour {
 	private bool IsStoped;
 
 	void  Start (){
-		flag=false;
 		MaxValue=slider1.maxValue;
 	}
 

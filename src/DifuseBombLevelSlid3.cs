@@ -10,14 +10,12 @@ public class DifuseBombLevelSlid3 : MonoBehaviour
     public float MultiplyFactor;
 
 
-    bool flag;
     float MaxValue;
     public float max;
     public float min;
     // Start is called before the first frame update
     void Start()
     {
-        flag = false;
         MaxValue = slider1.maxValue;
     }
     bool IsIncrement = true;
